@@ -49,8 +49,7 @@ public class NigeruController : MonoBehaviour
         {
             // タイムアップです
             timeleft = 3.0f;
-            float speed = Random.Range(minSpeed, maxSpeed);
-            agent.speed = speed;
+            agent.speed = Random.Range(minSpeed, maxSpeed);
         }
         // nearFlg keeps the voice to once per approach and resets when the player gets 3 or more
         // away.
